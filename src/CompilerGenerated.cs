@@ -1,0 +1,7 @@
+/// <summary>
+/// Compiler-generated holder of the easing delegate type that CompilerGeneratedExtensions starts.
+/// </summary>
+public sealed class CompilerGenerated
+{
+	public delegate float am(float start, float end, float value);
+}
