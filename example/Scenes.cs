@@ -329,7 +329,7 @@ public static class Scenes
 		soldiers.genrationMax = 40;
 		soldiers.packTimer = 0.5f;
 
-		GameObject tanks = Make("tankGenerator", 1050, 2, 250);
+		GameObject tanks = Make("tankGenerator", 1050, 2, 180);
 		var tankSpawner = Add<tankGenerator>(tanks);
 		tankSpawner.tank = tank;
 		tankSpawner.timer = 30;
