@@ -7,42 +7,48 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading;
 using System.Web;
 
-public static class ScoreServer
+public sealed class ScoreServer
 {
-	static readonly List<KeyValuePair<int, string>> scores = new List<KeyValuePair<int, string>>();
+	readonly List<KeyValuePair<int, string>> scores = new List<KeyValuePair<int, string>>();
+	readonly HttpListener listener = new HttpListener();
 
 	public static void Main(string[] args)
 	{
 		int port = args.Length > 0 ? int.Parse(args[0]) : 5080;
-		Start(port);
+		new ScoreServer(port);
 		Console.WriteLine("Score server on http://127.0.0.1:" + port + "/");
-		System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+		Thread.Sleep(Timeout.Infinite);
 	}
 
-	public static HttpListener Start(int port)
+	public ScoreServer(int port)
 	{
-		var listener = new HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 		listener.Prefixes.Add("http://localhost:" + port + "/");
 		listener.Start();
-		listener.BeginGetContext(Serve, listener);
-		return listener;
+		listener.BeginGetContext(Serve, null);
 	}
 
-	static void Serve(IAsyncResult result)
+	public void Stop() => listener.Close();
+
+	void Serve(IAsyncResult result)
 	{
-		var listener = (HttpListener)result.AsyncState;
 		HttpListenerContext context;
-		try { context = listener.EndGetContext(result); }
-		catch (Exception) { return; }
-		listener.BeginGetContext(Serve, listener);
+		try
+		{
+			context = listener.EndGetContext(result);
+			listener.BeginGetContext(Serve, null);
+		}
+		catch (Exception)
+		{
+			return;
+		}
 		string reply = "ok";
 		if (context.Request.HttpMethod == "POST")
 		{
-			string body = new StreamReader(context.Request.InputStream).ReadToEnd();
-			var fields = HttpUtility.ParseQueryString(body);
+			var fields = HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd());
 			if (fields["pseudo"] == null || !int.TryParse(fields["score"], out int score))
 			{
 				context.Response.StatusCode = 400;
