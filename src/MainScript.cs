@@ -274,6 +274,7 @@ public class MainScript : MonoBehaviour
 			{
 				allGenerator[3].active = true;
 				allGenerator[2].active = true;
+				allGenerator[1].active = true;
 				allGenerator[0].active = true;
 			}
 			if (secondes < 10)
