@@ -71,8 +71,7 @@ public class endGameScript : MonoBehaviour {
 				if(stringPseudo != "your pseudo" && stringPseudo.Length > 0)
 				{
 					StartCoroutine(postScore());	//on envoi le score suivant le pseudo
-					// Set when the request starts, so an error message appears but the button
-					// cannot be clicked again.
+					// Set when the request starts; a failed request clears it, so a click retries.
 					cliked = true;					//on a cliqué
 				}
 				//sinon erreur de pseudo
@@ -109,6 +108,7 @@ public class endGameScript : MonoBehaviour {
         if (www.error != null) {
             print( www.error );
             info.text = "Error in the request...retry";
+            cliked = false;
         }
         else {
             print( www.data );

@@ -69,9 +69,8 @@ public class listHighscore : MonoBehaviour
 			{
 				string[] parts = entries[i].Split(new char[] { "-"[0] });
 				Debug.Log(parts[0].Length);
-				// A first field of a single character is not parsed, so the seconds value from the
-				// previous record is reused.
-				if (parts[0].Length > 1)
+				// Every first field that is not empty is parsed.
+				if (parts[0].Length > 0)
 				{
 					seconds = UnityBuiltins.parseFloat(parts[0]);
 				}

@@ -59,9 +59,10 @@ namespace UnityScript.Lang
 
 	public static class UnityBuiltins
 	{
+		// Like the script language's parseFloat: NaN for what is not a number.
 		public static float parseFloat(string value)
 		{
-			return float.Parse(value, CultureInfo.InvariantCulture);
+			return float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float result) ? result : float.NaN;
 		}
 	}
 }
