@@ -338,6 +338,8 @@ public static class Scenes
 		planes.objet = avion;
 		planes.nomObjet = "avion";
 		planes.startPoint = new[] { Make("startAvion1", 950, 45, 550, startAvion).transform, Make("startAvion2", 1050, 45, 550, startAvion).transform };
+		foreach (Transform point in planes.startPoint)
+			point.rotation = Quaternion.Euler(0, 180, 0);
 		planes.timer = 20;
 		planes.packSize = 0;
 		planes.genrationMax = 10;

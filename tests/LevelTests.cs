@@ -286,6 +286,25 @@ public class LevelTests
 		float hp = 0;
 		play.Until(() => { if (!Gone(rocket)) hp = hpScript.hp; return Gone(rocket); }, 15);
 		Assert.True(hp - hpScript.hp >= 30);
+		GameObject plane = propeller.parent.gameObject;
+		play.Until(() => Gone(plane), 30);
+		Assert.True(Math.Abs(plane.transform.position.x - 1000) > 120);
+	}
+
+	[Fact]
+	public void HitPlaneScoresSmokesGlidesAndCrashes()
+	{
+		var play = LongLevel();
+		play.Until(() => All("avion").Any(), 25);
+		GameObject plane = All("avion")[0];
+		int score = destroyObjet.score;
+		UnityEngine.Object.Instantiate(Gun.rocket, plane.transform.position, Quaternion.identity).name = "rocket";
+		play.Do("wait 0.1");
+		Assert.Equal(score + 100, destroyObjet.score);
+		Assert.True(Get<avionScript>(plane).fumee.active);
+		play.Until(() => Gone(plane), 10);
+		Assert.InRange(plane.transform.position.y, 0, 4);
+		Assert.Contains(All("explosion"), e => e.transform.position.y < 1);
 	}
 
 	[Fact]
