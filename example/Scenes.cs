@@ -65,6 +65,18 @@ public static class Scenes
 
 	static void Box(GameObject o, float x, float y, float z) => Add<BoxCollider>(o).size = new Vector3(x, y, z);
 
+	static startPointScript Spawner(GameObject o, GameObject objet, string nomObjet, int timer, int genrationMax, params Transform[] startPoint)
+	{
+		var spawner = Add<startPointScript>(o);
+		spawner.activate = true;
+		spawner.objet = objet;
+		spawner.nomObjet = nomObjet;
+		spawner.timer = timer;
+		spawner.genrationMax = genrationMax;
+		spawner.startPoint = startPoint;
+		return spawner;
+	}
+
 	static menuButton PictureButton(string name, string lien, float x, float y)
 	{
 		var button = Add<menuButton>(Make(name, 0, 0, 0));
@@ -255,13 +267,7 @@ public static class Scenes
 		GameObject camion = Make("camion", 0, 2, 0);
 		var truck = Add<camionScript>(camion);
 		truck.startPointUnit = Make("startPointUnit", 0, 2, 0, camion);
-		var unit = Add<startPointScript>(truck.startPointUnit);
-		unit.objet = boche;
-		unit.nomObjet = "boche";
-		unit.startPoint = new[] { Make("descente", 0, 1, -5, camion).transform };
-		unit.timer = 2;
-		unit.packSize = 0;
-		unit.genrationMax = 4;
+		Spawner(truck.startPointUnit, boche, "boche", 2, 4, Make("descente", 0, 1, -5, camion).transform).activate = false;
 		truck.modelSpeed = 12;
 		truck.way = wayCamion;
 		truck.stopTime = 6;
@@ -318,42 +324,25 @@ public static class Scenes
 
 		GameObject points = Make("startPointsBoche", 1000, 1, 175);
 		Add<drawStartPoint>(points);
-		var soldiers = Add<startPointScript>(startBoche);
-		soldiers.activate = true;
-		soldiers.objet = boche;
-		soldiers.nomObjet = "boche";
-		soldiers.startPoint = new[] { Make("start1", 950, 1, 175, points).transform, Make("start2", 1000, 1, 185, points).transform, Make("start3", 1050, 1, 175, points).transform };
-		soldiers.timer = 5;
+		var soldiers = Spawner(startBoche, boche, "boche", 5, 40,
+			Make("start1", 950, 1, 175, points).transform, Make("start2", 1000, 1, 185, points).transform, Make("start3", 1050, 1, 175, points).transform);
 		soldiers.packSize = 2;
 		soldiers.randomGeneration = 3;
-		soldiers.genrationMax = 40;
 		soldiers.packTimer = 0.5f;
 
 		GameObject tanks = Make("tankGenerator", 1050, 2, 180);
 		var tankSpawner = Add<tankGenerator>(tanks);
 		tankSpawner.tank = tank;
 		tankSpawner.timer = 30;
-		var planes = Add<startPointScript>(startAvion);
-		planes.activate = true;
-		planes.objet = avion;
-		planes.nomObjet = "avion";
-		planes.startPoint = new[] { Make("startAvion1", 950, 45, 550, startAvion).transform, Make("startAvion2", 1050, 45, 550, startAvion).transform };
+		var planes = Spawner(startAvion, avion, "avion", 20, 10,
+			Make("startAvion1", 950, 45, 550, startAvion).transform, Make("startAvion2", 1050, 45, 550, startAvion).transform);
 		foreach (Transform point in planes.startPoint)
 			point.rotation = Quaternion.Euler(0, 180, 0);
-		planes.timer = 20;
-		planes.packSize = 0;
-		planes.genrationMax = 10;
 		var crates = Add<caisseGenerator>(startCaisse);
 		crates.caisse = caisse;
 		crates.randomTime = 3;
-		var trucks = Add<startPointScript>(startCamion);
-		trucks.activate = true;
-		trucks.objet = camion;
-		trucks.nomObjet = "camion";
-		trucks.startPoint = new[] { Make("startCamion1", 930, 2, 300, startCamion).transform, Make("startCamion2", 1080, 2, 300, startCamion).transform };
-		trucks.timer = 25;
-		trucks.packSize = 0;
-		trucks.genrationMax = 10;
+		Spawner(startCamion, camion, "camion", 25, 10,
+			Make("startCamion1", 930, 2, 300, startCamion).transform, Make("startCamion2", 1080, 2, 300, startCamion).transform);
 		GameObject bocheGen = Make("bocheGenerator", 1060, 1, 160);
 		var bocheSpawner = Add<bocheGenerator>(bocheGen);
 		bocheSpawner.boche = boche;
