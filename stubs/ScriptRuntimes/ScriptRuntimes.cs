@@ -22,8 +22,6 @@ namespace Boo.Lang.Runtime
 
 		public static bool EqualityOperator(object lhs, object rhs)
 		{
-			if (lhs is IConvertible && rhs is IConvertible && !(lhs is string) && !(rhs is string))
-				return Convert.ToDouble(lhs, CultureInfo.InvariantCulture) == Convert.ToDouble(rhs, CultureInfo.InvariantCulture);
 			return Equals(lhs, rhs);
 		}
 

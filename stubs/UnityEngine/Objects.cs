@@ -18,10 +18,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			if (obj is GameObject gameObject)
-				gameObject.MarkDestroyed();
-			else if (obj is Component component)
-				component.gameObject.components.Remove(component);
+			(obj as GameObject)?.MarkDestroyed();
 		}
 
 		public override string ToString() => name;
@@ -79,8 +76,7 @@ namespace UnityEngine
 					yield return component;
 		}
 
-		public static GameObject Find(string name) =>
-			Host.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+		public static GameObject Find(string name) => Host.Live().FirstOrDefault(o => o.name == name);
 
 		internal void MarkDestroyed()
 		{
