@@ -149,7 +149,8 @@ public static class Scenes
 		PictureButton("retour", "retourIntro", 20, 520);
 	}
 
-	// The ground's top is at y 0; the player stands at z 30 and looks along +z.
+	// The ground's top is at y 0; the player stands at z 30 and looks along +z. The cannon turns
+	// about the camera's point, so what it fires goes where the pointer is.
 	static void Level(bool training)
 	{
 		GameObject terrain = Make("Terrain", 1000, -5, 300);
@@ -157,11 +158,11 @@ public static class Scenes
 		GameObject hitSprite = Make("hitSprite", 1000, 6, 30);
 		Add<hpScript>(hitSprite).hpLevel = 100;
 		Sphere(hitSprite, 4);
-		GameObject canon = Make("canon", 1000, 4, 34);
-		GameObject gun = Make("sulfateuse", 1000, 4, 35, canon);
+		GameObject canon = Make("canon", 1000, 6, 30);
+		GameObject gun = Make("sulfateuse", 1000, 6, 31, canon);
 		gun.transform.rotation = Quaternion.Euler(90, 0, 0);
-		GameObject barrel = Make("canonSulfateuse", 1000, 4, 36, gun);
-		GameObject launcher = Make("posLauncher", 1000, 4, 38, gun);
+		GameObject barrel = Make("canonSulfateuse", 1000, 6, 32, gun);
+		GameObject launcher = Make("posLauncher", 1000, 6, 35, gun);
 		GameObject laCamera = Make("laCamera", 1000, 6, 30);
 		Add<Camera>(laCamera);
 		var aim = Add<canonPosition>(laCamera);
@@ -244,7 +245,8 @@ public static class Scenes
 		GameObject tank = Make("tank", 0, 2, 0);
 		var tankAi = Add<tankScript>(tank);
 		tankAi.model = Make("tourelle", 0, 3, 0, tank);
-		tankAi.posLauncher = Make("posLauncher", 0, 3, 3.5f, tankAi.model).transform;
+		// The tank's rockets fly above the player's, so that a rocket fired back at it meets none.
+		tankAi.posLauncher = Make("posLauncher", 0, 8, 3.5f, tankAi.model).transform;
 		tankAi.animatedModel = Make("chenilles", 0, 1, 0, tank);
 		var tracks = Add<Animation>(tankAi.animatedModel);
 		Host.AddClips(tracks, "roule");
@@ -364,6 +366,8 @@ public static class Scenes
 		main.nbBalle = 500;
 		main.nbGrenade = 20;
 		main.nbRocket = 20;
+		main.initialSpeedGrenade = 30;
+		main.initialSpeedRocket = 50;
 		main.training = training;
 		main.allGenerator = new[] { tanks, startAvion, startCaisse, startCamion, bocheGen };
 		foreach (GameObject generator in main.allGenerator)
