@@ -73,6 +73,24 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void GrenadeThrownHighEnoughLandsOnASoldierAndKillsIt()
+	{
+		var play = new Play("level");
+		GameObject soldier = FiringSoldier(play);
+		Vector3 from = Gun.posLauncher.position, to = soldier.transform.position;
+		float d = new Vector3(to.x - from.x, 0, to.z - from.z).magnitude, v = Gun.initialSpeedGrenade, g = 9.81f;
+		// The lower of the two pitches whose arc runs from the launcher through the soldier.
+		double tan = (v * v - Math.Sqrt(v * v * v * v - g * (g * d * d + 2 * (to.y - from.y) * v * v))) / (g * d);
+		play.Aim(new Vector3(to.x, from.y + d * (float)tan, to.z));
+		Assert.True(Input.mousePosition.y < Screen.height);
+		int kills = destroyObjet.kill;
+		play.Do("key x");
+		play.Until(() => destroyObjet.kill > kills, 3);
+		// The soldier, or one that stands where it stands, took the grenade's 7 from its 3 HP.
+		Assert.Contains(All("boche"), b => Get<destroyObjet>(b).hp == 3 - 7);
+	}
+
+	[Fact]
 	public void FireShootsOneBulletAlongTheMouseRay()
 	{
 		var play = new Play("level");

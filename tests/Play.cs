@@ -39,16 +39,25 @@ public sealed class Play
 		}
 	}
 
-	// Moves the pointer so that the gun's line from its launcher runs through the target.
+	// Moves the pointer until the gun's line from its launcher runs through the target.
 	public void Aim(Vector3 target)
 	{
-		for (int i = 0; i < 6; i++)
+		Transform gun = Find("sulfateuse").transform;
+		Vector3 pointer = Input.mousePosition;
+		for (int i = 0; i < 8; i++)
 		{
-			Quaternion r = Find("laCamera").transform.rotation;
-			Vector3 local = new Quaternion(-r.x, -r.y, -r.z, r.w) * (target - Get<MainScript>("sulfateuse").posLauncher.position);
-			float tan = (float)Math.Tan(Math.PI / 6);
-			Do(FormattableString.Invariant($"mouse {(local.x / local.z / tan * 0.75f + 1) * 400} {(local.y / local.z / tan + 1) * 300}"));
+			pointer += Pixel(target - Get<MainScript>(gun.gameObject).posLauncher.position) - Pixel(gun.TransformDirection(Vector3.up));
+			Do(FormattableString.Invariant($"mouse {pointer.x} {pointer.y}"));
 		}
+	}
+
+	// Where a line along the direction from the camera's point crosses the screen.
+	static Vector3 Pixel(Vector3 direction)
+	{
+		Quaternion r = Find("laCamera").transform.rotation;
+		Vector3 local = new Quaternion(-r.x, -r.y, -r.z, r.w) * direction;
+		float tan = (float)Math.Tan(Math.PI / 6);
+		return new Vector3((local.x / local.z / tan * 0.75f + 1) * 400, (local.y / local.z / tan + 1) * 300, 0);
 	}
 
 	public static GameObject Find(string name) => GameObject.Find(name);
