@@ -173,6 +173,7 @@ public class destroyObjet : MonoBehaviour {
 		{
 			kill++;
 			score += point;
+			die = true;
 			
 			var contact = collision.contacts[0];
 			var rotation = Quaternion.FromToRotation ( Vector3.up, contact.normal );			
