@@ -47,8 +47,6 @@ public class megaRocketScript : MonoBehaviour
 			ContactPoint item = collision.contacts[0];
 			Quaternion quaternion = Quaternion.FromToRotation(Vector3.up, item.normal);
 			UnityEngine.Object.Instantiate(this.explode, item.point, quaternion);
-			// Each hit passes 15 to hpScript.changeHp.
-			this.spriteHP.changeHp(15f);
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}
