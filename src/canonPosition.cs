@@ -70,11 +70,10 @@ public void Update () {
 			
 			//je remets le canon à plat
 		    canon.transform.rotation = laCamera.rotation;
-			// Adds 90 to a quaternion component, not to an angle, before assigning it back.
-			var rotaX = canon.transform.rotation.x + 90;
-		    Quaternion rotaCanon = canon.transform.rotation;
+			var rotaX = canon.transform.eulerAngles.x + 90;
+		    Vector3 rotaCanon = canon.transform.eulerAngles;
 		    rotaCanon.x = rotaX;
-		    canon.transform.rotation = rotaCanon;
+		    canon.transform.eulerAngles = rotaCanon;
 		    
 		    
 		}
