@@ -113,6 +113,7 @@ public class MainScript : MonoBehaviour
 		music.clip = musique;
 		music.rolloffFactor = 0;
 		music.volume = 0.1f;
+		music.Play();
 	}
 
 	public virtual void Start()
