@@ -109,6 +109,7 @@ public class endGameScript : MonoBehaviour {
             print( www.error );
             info.text = "Error in the request...retry";
             cliked = false;
+            www.Dispose();
         }
         else {
             print( www.data );

@@ -58,6 +58,7 @@ public class listHighscore : MonoBehaviour
 		if (www.error != null)
 		{
 			MonoBehaviour.print(www.error);
+			www.Dispose();
 		}
 		else
 		{
