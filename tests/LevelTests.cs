@@ -36,6 +36,9 @@ public class LevelTests
 		play.Do("wait 0.1");
 		Assert.Equal(-500, Get<GUITexture>("cibleur").pixelInset.x);
 		Assert.True(Screen.showCursor);
+		// Laid flat: the camera's rotation turned 90 degrees about its x axis.
+		Vector3 up = Find("canon").transform.rotation * Vector3.up, view = Find("laCamera").transform.rotation * Vector3.forward;
+		Assert.True(Vector3.Dot(up, view) > 0.99f);
 	}
 
 	[Fact]
@@ -123,6 +126,7 @@ public class LevelTests
 		play.Until(() => MainScript.totalSeconde >= 7, 8);
 		Assert.Equal("0", Text("minute"));
 		Assert.Equal("07", Text("seconde"));
+		Assert.Equal("musique", Host.Sound(Get<AudioSource>("sulfateuse")));
 		Assert.False(spawners[4].active);
 		play.Until(() => spawners[4].active, 4);
 		Assert.InRange(MainScript.totalSeconde, 10, 10.03f);
@@ -192,7 +196,11 @@ public class LevelTests
 		play.Until(() => (soldier = All("boche").FirstOrDefault(b => Get<destroyObjet>(b).hp <= 0)) != null, 3);
 		Assert.Equal(kills + 1, destroyObjet.kill);
 		Assert.Equal(score + 10, destroyObjet.score);
-		play.Do("wait 1.9");
+		// The blast throws the body: it loses HP while fast, but its kill counts once.
+		soldier.rigidbody.velocity = new Vector3(0, 40, 0);
+		play.Do("wait 0.1");
+		Assert.Equal(kills + 1, destroyObjet.kill);
+		play.Do("wait 1.8");
 		Assert.StartsWith("cri", Host.Sound(Get<AudioSource>(soldier)));
 		Assert.False(Gone(soldier));
 		play.Until(() => Gone(soldier), 0.2f);
@@ -303,7 +311,7 @@ public class LevelTests
 		GameObject rocket = All("mega_rocket")[0];
 		float hp = 0;
 		play.Until(() => { if (!Gone(rocket)) hp = hpScript.hp; return Gone(rocket); }, 15);
-		Assert.True(hp - hpScript.hp >= 30);
+		Assert.Equal(15, hp - hpScript.hp);
 		GameObject plane = propeller.parent.gameObject;
 		play.Until(() => Gone(plane), 30);
 		Assert.True(Math.Abs(plane.transform.position.x - 1000) > 120);
