@@ -3,5 +3,5 @@
 /// </summary>
 public sealed class CompilerGenerated
 {
-	public delegate float am(float start, float end, float value);
+	public delegate float EasingFunction(float start, float end, float value);
 }

@@ -5,16 +5,16 @@ using System;
 
 /// <summary>
 /// These overloads fill in null for the callback and state arguments of BeginInvoke on
-/// CompilerGenerated.am.
+/// CompilerGenerated.EasingFunction.
 /// </summary>
 public sealed class CompilerGeneratedExtensions
 {
-	public static IAsyncResult BeginInvoke(CompilerGenerated.am self, float start, float end, float value)
+	public static IAsyncResult BeginInvoke(CompilerGenerated.EasingFunction self, float start, float end, float value)
 	{
 		return self.BeginInvoke(start, end, value, null, null);
 	}
 
-	public static IAsyncResult BeginInvoke(CompilerGenerated.am self, float start, float end, float value, AsyncCallback callback)
+	public static IAsyncResult BeginInvoke(CompilerGenerated.EasingFunction self, float start, float end, float value, AsyncCallback callback)
 	{
 		return self.BeginInvoke(start, end, value, callback, null);
 	}

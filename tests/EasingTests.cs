@@ -7,7 +7,7 @@ public class EasingTests
 	[Fact]
 	public void BeginInvokeGivesTheEasedValueWithAndWithoutCallback()
 	{
-		CompilerGenerated.am linear = (start, end, value) => start + (end - start) * value;
+		CompilerGenerated.EasingFunction linear = (start, end, value) => start + (end - start) * value;
 		Assert.Equal(15f, linear.EndInvoke(CompilerGeneratedExtensions.BeginInvoke(linear, 10, 20, 0.5f)));
 		var called = new ManualResetEvent(false);
 		IAsyncResult result = CompilerGeneratedExtensions.BeginInvoke(linear, 0, 8, 0.25f, r => called.Set());
