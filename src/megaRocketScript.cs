@@ -66,8 +66,7 @@ public class megaRocketScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		megaRocketScript _megaRocketScript = this;
-		_megaRocketScript.rotateMe();
+		this.rotateMe();
 		transform.Translate(Vector3.forward * Time.deltaTime * this.speed);
 		// This cleans up rockets that fall below y = -4 without hitting anything.
 		if (transform.position.y < -4)

@@ -35,10 +35,9 @@ public class rocketScript : MonoBehaviour
 	/// </summary>
 	public virtual void OnCollisionEnter(Collision collision)
 	{
-		rocketScript _rocketScript = this;
 		ContactPoint item = collision.contacts[0];
 		UnityEngine.Object.Instantiate(this.explosion, item.point, Quaternion.identity);
-		_rocketScript.Kill();
+		this.Kill();
 	}
 
 	/// <summary>

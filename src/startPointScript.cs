@@ -85,7 +85,6 @@ public class startPointScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		startPointScript _startPointScript = this;
 		// After each single spawn or finished pack, the delay is timer plus a random extra of 0 to
 		// randomGeneration-1 seconds. genrationMax caps the total from this spawner.
 		if (Time.time > (float)(this.timer + this.randTimerGeneration) + this.lastObjet && this.genrationMax > 0 && this.activate)
@@ -95,7 +94,7 @@ public class startPointScript : MonoBehaviour
 			if (this.packSize <= 0)
 			{
 				this.rand = UnityEngine.Random.Range(0, this.startPoint.Length);
-				_startPointScript.generateObjet();
+				this.generateObjet();
 				this.lastObjet = Time.time;
 			}
 			else if (startPointScript.nb_object < startPointScript.maxObject && Time.time > this.packTimer + this.lastObjetPack)
@@ -116,7 +115,7 @@ public class startPointScript : MonoBehaviour
 				}
 				else
 				{
-					_startPointScript.generateObjet();
+					this.generateObjet();
 					this.currentPackSize = this.currentPackSize + 1;
 					this.lastObjetPack = Time.time;
 				}

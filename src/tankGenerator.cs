@@ -31,12 +31,11 @@ public class tankGenerator : MonoBehaviour
 
 	public virtual void Update()
 	{
-		tankGenerator _tankGenerator = this;
 		// One tank is spawned every timer seconds. The first one comes once Time.time exceeds
 		// timer - 10.
 		if (Time.time > (float)this.timer + this.lastTank)
 		{
-			_tankGenerator.generateTank();
+			this.generateTank();
 			this.lastTank = Time.time;
 		}
 	}

@@ -114,7 +114,6 @@ public class tankScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		tankScript _tankScript = this;
 		Vector3 vector3 = this.way.position;
 		vector3.x = vector3.x + this.randPosWay;
 		// The distance is truncated to an int, so arrival means being within 5 units of the offset
@@ -144,11 +143,11 @@ public class tankScript : MonoBehaviour
 			// stopTime has passed.
 			if (Time.time - this.getTime > 1)
 			{
-				_tankScript.rocketLaunch();
+				this.rocketLaunch();
 			}
 			if (Time.time - this.getTime <= (float)this.stopTime)
 			{
-				_tankScript.faceMe();
+				this.faceMe();
 			}
 			else
 			{
@@ -161,7 +160,7 @@ public class tankScript : MonoBehaviour
 		}
 		if (!this.arrived)
 		{
-			_tankScript.rotateMe();
+			this.rotateMe();
 			// The existing vertical speed is kept so gravity still works. Note that it is passed
 			// through TransformDirection along with the rest.
 			this.rigidbody.velocity = this.transform.TransformDirection(new Vector3(0, this.rigidbody.velocity.y, this.speed));
