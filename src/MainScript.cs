@@ -205,8 +205,7 @@ public class MainScript : MonoBehaviour
 	{
 		if (Time.time > reloadTimeRocket + lastShot && rocketCount > 0)
 		{
-			Quaternion quaternion = posLauncher.rotation;
-			UnityEngine.Rigidbody rigidbody = (UnityEngine.Rigidbody)Instantiate(rocket, posLauncher.position, quaternion);
+			UnityEngine.Rigidbody rigidbody = (UnityEngine.Rigidbody)Instantiate(rocket, posLauncher.position, posLauncher.rotation);
 			rigidbody.name = "rocket";
 			rigidbody.velocity = transform.TransformDirection(new Vector3(0, initialSpeedRocket, 0));
 			lastShot = Time.time;
@@ -224,18 +223,16 @@ public class MainScript : MonoBehaviour
 		if (tremblement < 1)
 		{
 			tremblement = checked(tremblement + 1);
-			float z = transform.localPosition.z - 0.015f;
-			Vector3 temp_269_0010 = transform.localPosition;
-			temp_269_0010.z = z;
-			transform.localPosition = temp_269_0010;
+			Vector3 position = transform.localPosition;
+			position.z = position.z - 0.015f;
+			transform.localPosition = position;
 		}
 		else if (tremblement == 1)
 		{
 			tremblement = checked(tremblement - 1);
-			float z2 = transform.localPosition.z + 0.015f;
-			Vector3 temp_278_0011 = transform.localPosition;
-			temp_278_0011.z = z2;
-			transform.localPosition = temp_278_0011;
+			Vector3 position = transform.localPosition;
+			position.z = position.z + 0.015f;
+			transform.localPosition = position;
 		}
 		UnityEngine.Ray ray;
 		RaycastHit raycastHit;
@@ -331,11 +328,9 @@ public class MainScript : MonoBehaviour
 			{
 				// Alpha ramps from 0 to 1 over timerFondu seconds. With timerFondu 3, alpha is 0.5
 				// at 1.5 s after death.
-				float num = (Time.time - currentTimeFondu) / timerFondu;
 				Color color = fonduNoir.color;
-				float a = num;
-				color.a = a;
-				UnityEngine.Color color2 = fonduNoir.color = color;
+				color.a = (Time.time - currentTimeFondu) / timerFondu;
+				fonduNoir.color = color;
 			}
 			else if (!training)
 			{
@@ -365,11 +360,9 @@ public class MainScript : MonoBehaviour
 			GameObject.Find("seconde").guiText.text = String.Empty;
 			GameObject.Find("time").guiText.text = "Press M to go back to the menu";
 			// In training, moves petits_point to x = -1000.
-			int num = -1000;
-			Vector3 temp_2258_0019 = GameObject.Find("petits_point").transform.position;
-			float x = num;
-			temp_2258_0019.x = x;
-			UnityEngine.Vector3 temp_2261_0017 = GameObject.Find("petits_point").transform.position = temp_2258_0019;
+			Vector3 position = GameObject.Find("petits_point").transform.position;
+			position.x = -1000;
+			GameObject.Find("petits_point").transform.position = position;
 		}
 	}
 
