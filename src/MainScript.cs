@@ -178,8 +178,8 @@ public class MainScript : MonoBehaviour
 			}
 			else
 			{
-				UnityEngine.Rigidbody rigidbody = (UnityEngine.Rigidbody)Instantiate(projectile, raycastHit.point, transform.rotation);
-				rigidbody.name = "missile";
+				UnityEngine.Rigidbody clone = (UnityEngine.Rigidbody)Instantiate(projectile, raycastHit.point, transform.rotation);
+				clone.name = "missile";
 			}
 			lastShot = Time.time;
 			ammoCount = checked(ammoCount - 1);
@@ -191,10 +191,10 @@ public class MainScript : MonoBehaviour
 	{
 		if (Time.time > reloadTimeGrenade + lastShot && grenadeCount > 0)
 		{
-			UnityEngine.Rigidbody rigidbody = (UnityEngine.Rigidbody)Instantiate(grenade, posLauncher.position, transform.rotation);
-			rigidbody.name = "grenade";
+			UnityEngine.Rigidbody clone = (UnityEngine.Rigidbody)Instantiate(grenade, posLauncher.position, transform.rotation);
+			clone.name = "grenade";
 			// Velocity follows this object's local Y axis, not posLauncher's.
-			rigidbody.velocity = transform.TransformDirection(new Vector3(0, initialSpeedGrenade, 0));
+			clone.velocity = transform.TransformDirection(new Vector3(0, initialSpeedGrenade, 0));
 			lastShot = Time.time;
 			grenadeCount = checked(grenadeCount - 1);
 			Instantiate(particule, posLauncher.position, posLauncher.rotation);
@@ -205,9 +205,9 @@ public class MainScript : MonoBehaviour
 	{
 		if (Time.time > reloadTimeRocket + lastShot && rocketCount > 0)
 		{
-			UnityEngine.Rigidbody rigidbody = (UnityEngine.Rigidbody)Instantiate(rocket, posLauncher.position, posLauncher.rotation);
-			rigidbody.name = "rocket";
-			rigidbody.velocity = transform.TransformDirection(new Vector3(0, initialSpeedRocket, 0));
+			UnityEngine.Rigidbody clone = (UnityEngine.Rigidbody)Instantiate(rocket, posLauncher.position, posLauncher.rotation);
+			clone.name = "rocket";
+			clone.velocity = transform.TransformDirection(new Vector3(0, initialSpeedRocket, 0));
 			lastShot = Time.time;
 			rocketCount = checked(rocketCount - 1);
 			Instantiate(particule, posLauncher.position, posLauncher.rotation);
@@ -245,8 +245,8 @@ public class MainScript : MonoBehaviour
 			}
 			else
 			{
-				UnityEngine.Rigidbody rigidbody = (UnityEngine.Rigidbody)Instantiate(projectile, raycastHit.point, transform.rotation);
-				rigidbody.name = "missile";
+				UnityEngine.Rigidbody clone = (UnityEngine.Rigidbody)Instantiate(projectile, raycastHit.point, transform.rotation);
+				clone.name = "missile";
 			}
 			Instantiate(particule, posLauncher.position, posLauncher.rotation);
 			lastShot = Time.time;

@@ -12,8 +12,8 @@ public class bocheGenerator : MonoBehaviour
 
 	public virtual void generateBoche()
 	{
-		GameObject gameObject = (GameObject)Instantiate(boche, transform.position, transform.rotation);
-		gameObject.name = "boche";
+		GameObject clone = (GameObject)Instantiate(boche, transform.position, transform.rotation);
+		clone.name = "boche";
 	}
 
 	public virtual void Update()

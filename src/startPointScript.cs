@@ -69,8 +69,8 @@ public class startPointScript : MonoBehaviour
 		// rand is always drawn from the range 0 to startPoint.Length, so startPoint must be
 		// non-empty.
 		Transform transforms = transformArray[RuntimeServices.NormalizeArrayIndex(transformArray, this.rand)];
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.objet, transforms.position, transforms.rotation);
-		gameObject.name = this.nomObjet;
+		GameObject clone = (GameObject)UnityEngine.Object.Instantiate(this.objet, transforms.position, transforms.rotation);
+		clone.name = this.nomObjet;
 		startPointScript.nb_object = startPointScript.nb_object + 1;
 		this.genrationMax = this.genrationMax - 1;
 	}

@@ -21,8 +21,8 @@ public class tankGenerator : MonoBehaviour
 
 	public virtual void generateTank()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.tank, transform.position, transform.rotation);
-		gameObject.name = "tank";
+		GameObject clone = (GameObject)UnityEngine.Object.Instantiate(this.tank, transform.position, transform.rotation);
+		clone.name = "tank";
 	}
 
 	public virtual void Main()

@@ -77,9 +77,9 @@ public class tankScript : MonoBehaviour
 		// launcher's forward axis.
 		if (Time.time > (float)this.reloadTimeRocket + this.lastShot)
 		{
-			Rigidbody rigidbody = (Rigidbody)UnityEngine.Object.Instantiate(this.rocket, this.posLauncher.position, this.posLauncher.rotation);
-			rigidbody.name = "rocket_ennemi";
-			rigidbody.velocity = this.posLauncher.TransformDirection(new Vector3(0, 0, this.initialSpeedRocket));
+			Rigidbody clone = (Rigidbody)UnityEngine.Object.Instantiate(this.rocket, this.posLauncher.position, this.posLauncher.rotation);
+			clone.name = "rocket_ennemi";
+			clone.velocity = this.posLauncher.TransformDirection(new Vector3(0, 0, this.initialSpeedRocket));
 			this.lastShot = Time.time;
 			UnityEngine.Object.Instantiate(this.particule, this.posLauncher.position, this.posLauncher.rotation);
 		}
