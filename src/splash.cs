@@ -31,10 +31,8 @@ public class splash : MonoBehaviour
 	{
 		// The texture starts fully transparent so the first frame does not flash before the
 		// fade-in.
-		int num = 0;
 		Color color = this.guiTexture.color;
-		float single = (float)num;
-		color.a = single;
+		color.a = 0;
 		this.guiTexture.color = color;
 	}
 
@@ -53,23 +51,19 @@ public class splash : MonoBehaviour
 		{
 			// The texture is stretched to the screen every frame so it keeps up with resolution
 			// changes.
-			int width = Screen.width;
 			Rect pixelInset = this.guiTexture.pixelInset;
-			pixelInset.width = (float)width;
+			pixelInset.width = Screen.width;
 			this.guiTexture.pixelInset = pixelInset;
-			int height = Screen.height;
-			Rect rect1 = this.guiTexture.pixelInset;
-			rect1.height = (float)height;
-			this.guiTexture.pixelInset = rect1;
+			pixelInset = this.guiTexture.pixelInset;
+			pixelInset.height = Screen.height;
+			this.guiTexture.pixelInset = pixelInset;
 			if (!this.appear)
 			{
-				if (Time.time - this.currentTime >= (float)this.timerFondu)
+				if (Time.time - this.currentTime >= this.timerFondu)
 				{
 					this.appear = true;
-					int num2 = 1;
 					Color color = this.guiTexture.color;
-					float single = (float)num2;
-					color.a = single;
+					color.a = 1;
 					this.guiTexture.color = color;
 					this.currentTime = Time.time;
 				}
@@ -77,37 +71,33 @@ public class splash : MonoBehaviour
 				{
 					// Alpha rises linearly over timerFondu seconds. Example: 1 second into a
 					// 2-second fade gives alpha 0.5.
-					float single2 = (Time.time - this.currentTime) / (float)this.timerFondu;
-					Color color2 = this.guiTexture.color;
-					color2.a = single2;
-					this.guiTexture.color = color2;
+					Color color = this.guiTexture.color;
+					color.a = (Time.time - this.currentTime) / this.timerFondu;
+					this.guiTexture.color = color;
 				}
 			}
 			else
 			{
 				// The texture holds at full alpha for timeVisible seconds, then fades out over
 				// timerFondu seconds.
-				if (Time.time - this.currentTime >= (float)this.timeVisible && !this.disappear)
+				if (Time.time - this.currentTime >= this.timeVisible && !this.disappear)
 				{
 					this.disappear = true;
 					this.currentTime = Time.time;
 				}
 				if (this.disappear)
 				{
-					if (Time.time - this.currentTime < (float)this.timerFondu)
+					if (Time.time - this.currentTime < this.timerFondu)
 					{
-						float single4 = 1 - (Time.time - this.currentTime) / (float)this.timerFondu;
-						Color color4 = this.guiTexture.color;
-						color4.a = single4;
-						this.guiTexture.color = color4;
+						Color color = this.guiTexture.color;
+						color.a = 1 - (Time.time - this.currentTime) / this.timerFondu;
+						this.guiTexture.color = color;
 					}
 					else
 					{
-						int num3 = 0;
-						Color color6 = this.guiTexture.color;
-						float single6 = (float)num3;
-						color6.a = single6;
-						this.guiTexture.color = color6;
+						Color color = this.guiTexture.color;
+						color.a = 0;
+						this.guiTexture.color = color;
 						this.currentTime = Time.time;
 						this.end = true;
 					}
