@@ -127,7 +127,7 @@ public class listHighscore : MonoBehaviour
 		if (this.arrived && !listHighscore.goMenu)
 		{
 			GUI.skin = this.skinGui;
-			GUILayout.BeginArea(new Rect((float)((Screen.width / 2) - 150), (float)((Screen.height / 2) - 155), 300f, 300f));
+			GUILayout.BeginArea(new Rect((Screen.width / 2) - 150, (Screen.height / 2) - 155, 300f, 300f));
 			// The request is started only once, on the first GUI pass after the camera has
 			// arrived. The label stays empty until the reply comes back.
 			if (!this.getIt)
@@ -144,14 +144,6 @@ public class listHighscore : MonoBehaviour
 
 	public virtual void Update()
 	{
-		object component;
-		float single;
-		Vector3 vector3;
-		int num;
-		Vector3 vector31;
-		Vector3 vector32;
-		float single2;
-		Vector3 vector33;
 		if (!this.arrived)
 		{
 			// The camera covers dist/speedCam each frame, so it eases in and slows as it gets
@@ -161,19 +153,17 @@ public class listHighscore : MonoBehaviour
 			{
 				// Once the camera is within 0.01, it snaps to an exact x so that later position
 				// checks match.
-				num = 1020;
-				vector31 = transform.position;
-				vector31.x = (float)num;
-				transform.position = vector31;
+				Vector3 position = transform.position;
+				position.x = 1020;
+				transform.position = position;
 				this.arrived = true;
 			}
 			else
 			{
 				this.titre.active = false;
-				single = transform.position.x - (this.dist / this.speedCam);
-				vector3 = transform.position;
-				vector3.x = single;
-				transform.position = vector3;
+				Vector3 position = transform.position;
+				position.x = transform.position.x - (this.dist / this.speedCam);
+				transform.position = position;
 			}
 		}
 		else
@@ -186,11 +176,10 @@ public class listHighscore : MonoBehaviour
 				{
 					// This x is the same value that menu compares for "goInfo", so the info button
 					// only works when the camera is here.
-					single2 = 1037.715f;
-					vector33 = transform.position;
-					vector33.x = single2;
-					transform.position = vector33;
-					component = this.gameObject.GetComponentInChildren(typeof(listHighscore));
+					Vector3 position = transform.position;
+					position.x = 1037.715f;
+					transform.position = position;
+					object component = this.gameObject.GetComponentInChildren(typeof(listHighscore));
 					listHighscore.goMenu = false;
 					this.arrived = false;
 					// Disabling this component stops Update and OnGUI until the highscore button
@@ -203,10 +192,9 @@ public class listHighscore : MonoBehaviour
 					{
 						this.titre.active = true;
 					}
-					single = transform.position.x + (this.dist / this.speedCam);
-					vector32 = transform.position;
-					vector32.x = single;
-					transform.position = vector32;
+					Vector3 position = transform.position;
+					position.x = transform.position.x + (this.dist / this.speedCam);
+					transform.position = position;
 				}
 			}
 		}

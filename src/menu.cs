@@ -43,11 +43,6 @@ public class menu : MonoBehaviour
 	{
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		RaycastHit raycastHit = new RaycastHit();
-		menu _menu;
-		float single;
-		float single1;
-		Vector3 vector3;
-		Vector3 vector31;
 		// While the pointer is over this collider, the button moves forward one speed step per
 		// frame, up to maxRoll steps. Once the pointer leaves, it steps back the same number of
 		// times.
@@ -55,10 +50,9 @@ public class menu : MonoBehaviour
 		{
 			if (this.roll < this.maxRoll)
 			{
-				single = this.transform.localPosition.z + this.speed;
-				vector3 = this.transform.localPosition;
-				vector3.z = single;
-				this.transform.localPosition = vector3;
+				Vector3 position = this.transform.localPosition;
+				position.z = this.transform.localPosition.z + this.speed;
+				this.transform.localPosition = position;
 				this.roll = this.roll + 1;
 			}
 			if (Input.GetMouseButtonUp(0))
@@ -85,8 +79,8 @@ public class menu : MonoBehaviour
 							Debug.Log("ici");
 							if (this.gameObject.name == "training2")
 							{
-								GameObject gameObject1 = GameObject.Find("PLAY2");
-								_menu = (menu)gameObject1.GetComponent(typeof(menu));
+								GameObject play2 = GameObject.Find("PLAY2");
+								menu playMenu = (menu)play2.GetComponent(typeof(menu));
 								menu.trainingMode = true;
 							}
 							this.goPlayInfo.enabled = true;
@@ -106,10 +100,9 @@ public class menu : MonoBehaviour
 		}
 		else if (this.roll > 0)
 		{
-			single1 = this.transform.localPosition.z - this.speed;
-			vector31 = this.transform.localPosition;
-			vector31.z = single1;
-			this.transform.localPosition = vector31;
+			Vector3 position = this.transform.localPosition;
+			position.z = this.transform.localPosition.z - this.speed;
+			this.transform.localPosition = position;
 			this.roll = this.roll - 1;
 		}
 	}

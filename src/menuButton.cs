@@ -36,14 +36,14 @@ public class menuButton : MonoBehaviour
 	{
 		// Input reports y from the bottom of the screen while GUI rects measure from the top, so y
 		// is flipped before the hit test.
-		this.correctedMousePosition = new Vector2(Input.mousePosition.x, (float)Screen.height - Input.mousePosition.y);
-		if (!new Rect(this.xPosition, this.yPosition, (float)this.textureWidth, (float)this.textureHeight).Contains(this.correctedMousePosition))
+		this.correctedMousePosition = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+		if (!new Rect(this.xPosition, this.yPosition, this.textureWidth, this.textureHeight).Contains(this.correctedMousePosition))
 		{
-			GUI.DrawTexture(new Rect(this.xPosition, this.yPosition, (float)this.textureWidth, (float)this.textureHeight), this.normalTexture);
+			GUI.DrawTexture(new Rect(this.xPosition, this.yPosition, this.textureWidth, this.textureHeight), this.normalTexture);
 		}
 		else
 		{
-			GUI.DrawTexture(new Rect(this.xPosition, this.yPosition, (float)this.textureWidth, (float)this.textureHeight), this.overTexture);
+			GUI.DrawTexture(new Rect(this.xPosition, this.yPosition, this.textureWidth, this.textureHeight), this.overTexture);
 			// The click is read inside OnGUI, which can run several times a frame. Loading a level
 			// ends this anyway.
 			if (Input.GetMouseButtonUp(0) && this.lien != string.Empty)

@@ -46,30 +46,24 @@ public class playButton : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float single;
-		Vector3 vector3;
-		Vector3 vector31;
-		int num;
 		if (!this.arrived)
 		{
 			this.dist = Vector3.Distance(this.point, transform.position);
 			Debug.Log(this.dist);
 			if (this.dist <= 0.01f)
 			{
-				num = 1046;
-				vector31 = transform.position;
-				vector31.x = (float)num;
-				transform.position = vector31;
-				((GUITexture)GameObject.Find("aide").guiTexture).enabled = true;
+				Vector3 position = transform.position;
+				position.x = 1046;
+				transform.position = position;
+				GameObject.Find("aide").guiTexture.enabled = true;
 				this.arrived = true;
 			}
 			else
 			{
 				this.titre.active = false;
-				single = transform.position.x + (this.dist / this.speedCam);
-				vector3 = transform.position;
-				vector3.x = single;
-				transform.position = vector3;
+				Vector3 position = transform.position;
+				position.x = transform.position.x + (this.dist / this.speedCam);
+				transform.position = position;
 			}
 		}
 	}
