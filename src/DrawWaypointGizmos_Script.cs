@@ -11,15 +11,15 @@ public class DrawWaypointGizmos_Script : MonoBehaviour
 	{
 		// GetComponentsInChildren also returns this object's own Transform, so the parent gets a
 		// sphere too.
-		object obj = gameObject.GetComponentsInChildren(typeof(Transform));
-		Transform transform;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(obj);
+		object children = gameObject.GetComponentsInChildren(typeof(Transform));
+		Transform child;
+		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(children);
 		while (enumerator.MoveNext())
 		{
-			transform = (Transform)RuntimeServices.Coerce(enumerator.Current, typeof(Transform));
+			child = (Transform)RuntimeServices.Coerce(enumerator.Current, typeof(Transform));
 			// Radius is 1 world unit. Drawn in the Scene view only.
-			Gizmos.DrawSphere(transform.position, 1f);
-			UnityRuntimeServices.Update(enumerator, transform);
+			Gizmos.DrawSphere(child.position, 1f);
+			UnityRuntimeServices.Update(enumerator, child);
 		}
 	}
 

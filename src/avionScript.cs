@@ -70,8 +70,8 @@ public class avionScript : MonoBehaviour
 		{
 			Vector3 position = way.position;
 			// The distance is truncated to an int. Anything under 100 units counts as arrival.
-			int num = checked((int)Vector3.Distance(position, transform.position));
-			if (num < 100)
+			int distance = checked((int)Vector3.Distance(position, transform.position));
+			if (distance < 100)
 			{
 				// The exit is picked only on the first arrival. Random.Range(1, 3) on ints returns
 				// 1 or 2.
@@ -79,12 +79,12 @@ public class avionScript : MonoBehaviour
 				{
 					getTime = Time.time;
 					arrived = true;
-					int num2 = UnityEngine.Random.Range(1, 3);
-					if (num2 == 1)
+					int chooseWay = UnityEngine.Random.Range(1, 3);
+					if (chooseWay == 1)
 					{
 						currentWay = exitWay1;
 					}
-					else if (num2 == 2)
+					else if (chooseWay == 2)
 					{
 						currentWay = exitWay2;
 					}
@@ -115,8 +115,8 @@ public class avionScript : MonoBehaviour
 
 	public virtual void rotateMe()
 	{
-		Quaternion quaternion = Quaternion.LookRotation(currentWay.position - transform.position);
-		transform.rotation = Quaternion.Slerp(transform.rotation, quaternion, Time.deltaTime * 1.1f);
+		Quaternion target = Quaternion.LookRotation(currentWay.position - transform.position);
+		transform.rotation = Quaternion.Slerp(transform.rotation, target, Time.deltaTime * 1.1f);
 	}
 
 	public virtual void rocketLaunch()

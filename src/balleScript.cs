@@ -23,8 +23,8 @@ public class balleScript : MonoBehaviour
 	{
 		ContactPoint contactPoint = collision.contacts[0];
 		// The explosion's up axis is aligned with the surface normal of the first contact.
-		Quaternion quaternion = Quaternion.FromToRotation(Vector3.up, contactPoint.normal);
-		Instantiate(explosion, contactPoint.point, quaternion);
+		Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contactPoint.normal);
+		Instantiate(explosion, contactPoint.point, rotation);
 		Kill();
 	}
 

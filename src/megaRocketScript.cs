@@ -44,19 +44,19 @@ public class megaRocketScript : MonoBehaviour
 		// flying.
 		if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(collision.gameObject, "name"), "hitSprite"))
 		{
-			ContactPoint item = collision.contacts[0];
-			Quaternion quaternion = Quaternion.FromToRotation(Vector3.up, item.normal);
-			UnityEngine.Object.Instantiate(this.explode, item.point, quaternion);
+			ContactPoint contact = collision.contacts[0];
+			Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
+			UnityEngine.Object.Instantiate(this.explode, contact.point, rotation);
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}
 
 	public virtual void rotateMe()
 	{
-		Quaternion quaternion = Quaternion.LookRotation(this.way.position - transform.position);
+		Quaternion target = Quaternion.LookRotation(this.way.position - transform.position);
 		// The turn rate of 1.1 per second makes the homing lag behind the target, so the rocket
 		// curves instead of snapping onto it.
-		transform.rotation = Quaternion.Slerp(transform.rotation, quaternion, Time.deltaTime * 1.1f);
+		transform.rotation = Quaternion.Slerp(transform.rotation, target, Time.deltaTime * 1.1f);
 	}
 
 	public virtual void Start()

@@ -35,8 +35,8 @@ public class rocketScript : MonoBehaviour
 	/// </summary>
 	public virtual void OnCollisionEnter(Collision collision)
 	{
-		ContactPoint item = collision.contacts[0];
-		UnityEngine.Object.Instantiate(this.explosion, item.point, Quaternion.identity);
+		ContactPoint contact = collision.contacts[0];
+		UnityEngine.Object.Instantiate(this.explosion, contact.point, Quaternion.identity);
 		this.Kill();
 	}
 

@@ -65,11 +65,10 @@ public class startPointScript : MonoBehaviour
 
 	public virtual void generateObjet()
 	{
-		Transform[] transformArray = this.startPoint;
 		// rand is always drawn from the range 0 to startPoint.Length, so startPoint must be
 		// non-empty.
-		Transform transforms = transformArray[RuntimeServices.NormalizeArrayIndex(transformArray, this.rand)];
-		GameObject clone = (GameObject)UnityEngine.Object.Instantiate(this.objet, transforms.position, transforms.rotation);
+		Transform point = this.startPoint[RuntimeServices.NormalizeArrayIndex(this.startPoint, this.rand)];
+		GameObject clone = (GameObject)UnityEngine.Object.Instantiate(this.objet, point.position, point.rotation);
 		clone.name = this.nomObjet;
 		startPointScript.nb_object = startPointScript.nb_object + 1;
 		this.genrationMax = this.genrationMax - 1;
@@ -87,7 +86,7 @@ public class startPointScript : MonoBehaviour
 	{
 		// After each single spawn or finished pack, the delay is timer plus a random extra of 0 to
 		// randomGeneration-1 seconds. genrationMax caps the total from this spawner.
-		if (Time.time > (float)(this.timer + this.randTimerGeneration) + this.lastObjet && this.genrationMax > 0 && this.activate)
+		if (Time.time > (this.timer + this.randTimerGeneration) + this.lastObjet && this.genrationMax > 0 && this.activate)
 		{
 			// With packSize 0 or less, one object spawns per interval and the shared maxObject cap
 			// is not checked.

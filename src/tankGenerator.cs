@@ -33,7 +33,7 @@ public class tankGenerator : MonoBehaviour
 	{
 		// One tank is spawned every timer seconds. The first one comes once Time.time exceeds
 		// timer - 10.
-		if (Time.time > (float)this.timer + this.lastTank)
+		if (Time.time > this.timer + this.lastTank)
 		{
 			this.generateTank();
 			this.lastTank = Time.time;

@@ -58,12 +58,11 @@ public class tankScript : MonoBehaviour
 
 	public virtual void faceMe()
 	{
-		Vector3 vector3 = this.cam.transform.position;
-		Vector3 vector31 = vector3 - this.model.transform.position;
-		vector31.y = 0;
+		Vector3 dir = this.cam.transform.position - this.model.transform.position;
+		dir.y = 0;
 		// Only the turret model turns toward the camera, around the vertical axis, while the body
 		// stays still.
-		this.model.transform.rotation = Quaternion.Slerp(this.model.transform.rotation, Quaternion.LookRotation(vector31), Time.deltaTime * 8);
+		this.model.transform.rotation = Quaternion.Slerp(this.model.transform.rotation, Quaternion.LookRotation(dir), Time.deltaTime * 8);
 		this.model.transform.eulerAngles = new Vector3(0, this.model.transform.eulerAngles.y, 0);
 	}
 
@@ -75,7 +74,7 @@ public class tankScript : MonoBehaviour
 	{
 		// At most one rocket is fired every reloadTimeRocket seconds. The velocity is along the
 		// launcher's forward axis.
-		if (Time.time > (float)this.reloadTimeRocket + this.lastShot)
+		if (Time.time > this.reloadTimeRocket + this.lastShot)
 		{
 			Rigidbody clone = (Rigidbody)UnityEngine.Object.Instantiate(this.rocket, this.posLauncher.position, this.posLauncher.rotation);
 			clone.name = "rocket_ennemi";
@@ -87,12 +86,12 @@ public class tankScript : MonoBehaviour
 
 	public virtual void rotateMe()
 	{
-		Vector3 vector3 = this.currentWay.position;
+		Vector3 target = this.currentWay.position;
 		// The random x offset spreads tanks sideways so they do not all head for the same point.
-		vector3.x = vector3.x + this.randPosWay;
-		Vector3 vector32 = vector3 - this.transform.position;
-		vector32.y = 0;
-		this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.LookRotation(vector32), 4 * Time.deltaTime);
+		target.x = target.x + this.randPosWay;
+		Vector3 dir = target - this.transform.position;
+		dir.y = 0;
+		this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.LookRotation(dir), 4 * Time.deltaTime);
 		this.transform.eulerAngles = new Vector3(0, this.transform.eulerAngles.y, 0);
 	}
 
@@ -104,8 +103,8 @@ public class tankScript : MonoBehaviour
 		this.speed = this.modelSpeed;
 		// Speed rises by 1 for each minute of game time and is capped at 16. Example: modelSpeed
 		// 10 after 3 minutes gives 13.
-		int num = (int)(MainScript.totalSeconde / 60);
-		this.speed = this.speed + (float)num;
+		int temps = (int)(MainScript.totalSeconde / 60);
+		this.speed = this.speed + temps;
 		if (this.speed > 16)
 		{
 			this.speed = 16;
@@ -114,11 +113,11 @@ public class tankScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Vector3 vector3 = this.way.position;
-		vector3.x = vector3.x + this.randPosWay;
+		Vector3 target = this.way.position;
+		target.x = target.x + this.randPosWay;
 		// The distance is truncated to an int, so arrival means being within 5 units of the offset
 		// waypoint.
-		if ((int)Vector3.Distance(vector3, this.transform.position) >= 5)
+		if ((int)Vector3.Distance(target, this.transform.position) >= 5)
 		{
 			this.arrived = false;
 		}
@@ -127,12 +126,12 @@ public class tankScript : MonoBehaviour
 			this.animatedModel.animation.Stop();
 			this.getTime = Time.time;
 			this.arrived = true;
-			int num = UnityEngine.Random.Range(1, 3);
-			if (num == 1)
+			int chooseWay = UnityEngine.Random.Range(1, 3);
+			if (chooseWay == 1)
 			{
 				this.currentWay = this.exitWay1;
 			}
-			else if (num == 2)
+			else if (chooseWay == 2)
 			{
 				this.currentWay = this.exitWay2;
 			}
@@ -145,7 +144,7 @@ public class tankScript : MonoBehaviour
 			{
 				this.rocketLaunch();
 			}
-			if (Time.time - this.getTime <= (float)this.stopTime)
+			if (Time.time - this.getTime <= this.stopTime)
 			{
 				this.faceMe();
 			}
