@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -16,7 +15,7 @@ public class DrawWaypointGizmos_Script : MonoBehaviour
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(children);
 		while (enumerator.MoveNext())
 		{
-			child = (Transform)RuntimeServices.Coerce(enumerator.Current, typeof(Transform));
+			child = (Transform)enumerator.Current;
 			// Radius is 1 world unit. Drawn in the Scene view only.
 			Gizmos.DrawSphere(child.position, 1f);
 			UnityRuntimeServices.Update(enumerator, child);

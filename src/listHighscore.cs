@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -179,12 +178,12 @@ public class listHighscore : MonoBehaviour
 					Vector3 position = transform.position;
 					position.x = 1037.715f;
 					transform.position = position;
-					object component = this.gameObject.GetComponentInChildren(typeof(listHighscore));
+					listHighscore component = (listHighscore)this.gameObject.GetComponentInChildren(typeof(listHighscore));
 					listHighscore.goMenu = false;
 					this.arrived = false;
 					// Disabling this component stops Update and OnGUI until the highscore button
 					// enables it again.
-					RuntimeServices.SetProperty(component, "enabled", false);
+					component.enabled = false;
 				}
 				else
 				{

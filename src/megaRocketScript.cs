@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 
@@ -42,7 +41,7 @@ public class megaRocketScript : MonoBehaviour
 	{
 		// Only hits on an object named "hitSprite" count. Other collisions leave the rocket
 		// flying.
-		if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(collision.gameObject, "name"), "hitSprite"))
+		if (collision.gameObject.name == "hitSprite")
 		{
 			ContactPoint contact = collision.contacts[0];
 			Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);

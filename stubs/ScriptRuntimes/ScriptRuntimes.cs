@@ -8,33 +8,9 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static object Coerce(object value, Type toType)
-		{
-			if (value == null || toType.IsInstanceOfType(value))
-				return value;
-			return Convert.ChangeType(value, toType, CultureInfo.InvariantCulture);
-		}
-
 		public static int NormalizeArrayIndex(Array array, int index)
 		{
 			return index < 0 ? index + array.Length : index;
-		}
-
-		public static bool EqualityOperator(object lhs, object rhs)
-		{
-			return Equals(lhs, rhs);
-		}
-
-		public static object GetProperty(object target, string name)
-		{
-			return target.GetType().GetProperty(name).GetValue(target, null);
-		}
-
-		public static object SetProperty(object target, string name, object value)
-		{
-			var property = target.GetType().GetProperty(name);
-			property.SetValue(target, Coerce(value, property.PropertyType), null);
-			return value;
 		}
 	}
 }
