@@ -19,8 +19,8 @@ public class caisseGenerator : MonoBehaviour {
 		
 		
 		// randomTime must be at least 1: with 1 every roll is 0 and a crate always spawns.
-		int oka = Random.Range(0,randomTime);
-		if (oka == 0){
+		int roll = Random.Range(0,randomTime);
+		if (roll == 0){
 			
 			Vector3 newDestination = gameObject.transform.position;
 			newDestination.x += Random.Range(0,75);
