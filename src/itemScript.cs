@@ -27,7 +27,7 @@ public class itemScript : MonoBehaviour
 	public virtual void Update()
 	{
 		Vector3 position = transform.position;
-		position.y = transform.position.y + 0.2f;
+		position.y = position.y + 0.2f;
 		transform.position = position;
 		// Lifetime is measured from Start; with timerDestroy at zero or below, the item is removed
 		// on its first Update.

@@ -161,7 +161,7 @@ public class listHighscore : MonoBehaviour
 			{
 				this.titre.active = false;
 				Vector3 position = transform.position;
-				position.x = transform.position.x - (this.dist / this.speedCam);
+				position.x = position.x - (this.dist / this.speedCam);
 				transform.position = position;
 			}
 		}
@@ -192,7 +192,7 @@ public class listHighscore : MonoBehaviour
 						this.titre.active = true;
 					}
 					Vector3 position = transform.position;
-					position.x = transform.position.x + (this.dist / this.speedCam);
+					position.x = position.x + (this.dist / this.speedCam);
 					transform.position = position;
 				}
 			}

@@ -51,7 +51,7 @@ public class menu : MonoBehaviour
 			if (this.roll < this.maxRoll)
 			{
 				Vector3 position = this.transform.localPosition;
-				position.z = this.transform.localPosition.z + this.speed;
+				position.z = position.z + this.speed;
 				this.transform.localPosition = position;
 				this.roll = this.roll + 1;
 			}
@@ -101,7 +101,7 @@ public class menu : MonoBehaviour
 		else if (this.roll > 0)
 		{
 			Vector3 position = this.transform.localPosition;
-			position.z = this.transform.localPosition.z - this.speed;
+			position.z = position.z - this.speed;
 			this.transform.localPosition = position;
 			this.roll = this.roll - 1;
 		}

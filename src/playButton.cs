@@ -62,7 +62,7 @@ public class playButton : MonoBehaviour
 			{
 				this.titre.active = false;
 				Vector3 position = transform.position;
-				position.x = transform.position.x + (this.dist / this.speedCam);
+				position.x = position.x + (this.dist / this.speedCam);
 				transform.position = position;
 			}
 		}

@@ -53,8 +53,6 @@ public class splash : MonoBehaviour
 			// changes.
 			Rect pixelInset = this.guiTexture.pixelInset;
 			pixelInset.width = Screen.width;
-			this.guiTexture.pixelInset = pixelInset;
-			pixelInset = this.guiTexture.pixelInset;
 			pixelInset.height = Screen.height;
 			this.guiTexture.pixelInset = pixelInset;
 			if (!this.appear)
